@@ -19,4 +19,4 @@ test: stubs/flash-programmer stubs/serial-socket.so
 run: build
 	dir=$$(mktemp -d); stubs/flash-programmer $$dir/port $(IMAGE) & pid=$$!; \
 	while [ ! -S $$dir/port ]; do sleep 0.1; done; \
-	$(PRELOAD) mono $(EXE) $$dir/port; kill $$pid; rm -rf $$dir
+	$(PRELOAD) FONTCONFIG_FILE=$(CURDIR)/src/fonts.conf mono $(EXE) $$dir/port; kill $$pid; rm -rf $$dir

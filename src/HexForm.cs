@@ -153,7 +153,12 @@ namespace SpiEepromFlasher
 
         private void sch_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://programmer-schematic.example/programmator-spi-flash-svoimi-rukami/?from=flasher");
+            const string url = "http://programmer-schematic.example/programmator-spi-flash-svoimi-rukami/?from=flasher";
+            // Mono's shell execute opens no URL on Linux; xdg-open hands it to the browser.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", url);
+            else
+                System.Diagnostics.Process.Start(url);
         }
 
         private void HexForm_FormClosed(object sender, FormClosedEventArgs e)

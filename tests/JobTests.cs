@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Be.Windows.Forms;
 using Xunit;
@@ -10,17 +12,23 @@ using Xunit;
 namespace SpiEepromFlasher.Tests
 {
     // Never close a HexForm here: closing it ends the process.
-    public class JobTests
+    public class JobTests : IClassFixture<Chip>
     {
         private static T Field<T>(HexForm form, string name)
         {
             return (T)typeof(HexForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
+        private static void Click(HexForm form, string handler)
+        {
+            typeof(HexForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
         [Fact]
         public void StartShowsTheChipInfo()
         {
-            var flasher = Chip.Flasher;
+            var flasher = Program.flasher;
             var form = new HexForm();
             Assert.Equal(flasher.GetInfo(), Field<TextBox>(form, "tb_info").Text);
             Assert.Same(flasher, Field<HexBox>(form, "hex").ByteProvider);
@@ -29,7 +37,7 @@ namespace SpiEepromFlasher.Tests
         [Fact]
         public void BrowseReadsSectorsFromTheChip()
         {
-            var flasher = Chip.Flasher;
+            var flasher = Program.flasher;
             Assert.Equal(Chip.Image[10], flasher.ReadByte(10));
             Assert.Equal(0, flasher.cacheAddr);
             Assert.Equal(Chip.Image[2 * 4096 + 5], flasher.ReadByte(2 * 4096 + 5));
@@ -53,12 +61,23 @@ namespace SpiEepromFlasher.Tests
         [Fact]
         public void GoToOffsetSelectsTheByte()
         {
-            Chip.Flasher.GetInfo();
             var form = new HexForm();
             Field<TextBox>(form, "tb_offset").Text = "8192";
-            typeof(HexForm).GetMethod("gotooffset_Click", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { null, EventArgs.Empty });
+            Click(form, "gotooffset_Click");
             Assert.Equal(8192, Field<HexBox>(form, "hex").SelectionStart);
+        }
+
+        [Fact]
+        public void SchematicOpensInTheBrowser()
+        {
+            string opened = Path.GetTempFileName(), browser = Path.GetTempFileName();
+            File.WriteAllText(browser, $"#!/bin/sh\necho \"$1\" > {opened}\n");
+            Process.Start("chmod", "+x " + browser).WaitForExit();
+            Environment.SetEnvironmentVariable("BROWSER", browser);
+            Click(new HexForm(), "sch_Click");
+            for (int i = 0; i < 100 && new FileInfo(opened).Length == 0; i++)
+                Thread.Sleep(100);
+            Assert.Contains("/programmator-spi-flash-svoimi-rukami/?from=flasher", File.ReadAllText(opened));
         }
 
         [Fact]
