@@ -95,10 +95,9 @@ namespace Be.Windows.Forms
             StringFormat format = StringFormat.GenericTypographic;
             float cw = g.MeasureString("0000000000", Font, PointF.Empty, format).Width / 10;
             string x = HexCasing == HexCasing.Upper ? "X" : "x";
-            int groups = GroupSeparatorVisible ? BytesPerLine / GroupSize : 0;
             float hexX = LineInfoVisible ? 10 * cw : 0;
-            float textX = hexX + (BytesPerLine * 3 + groups + 1) * cw;
             Func<int, float> byteX = col => hexX + (col * 3 + (GroupSeparatorVisible ? col / GroupSize : 0)) * cw;
+            float textX = byteX(BytesPerLine) + cw;
             int y = HeaderHeight;
             using (var brush = new SolidBrush(ForeColor))
             using (var shadow = new SolidBrush(ShadowSelectionColor))
