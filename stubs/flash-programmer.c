@@ -48,6 +48,7 @@ int main(int argc, char **argv)
 {
     struct sockaddr_un addr = { .sun_family = AF_UNIX };
     int srv = socket(AF_UNIX, SOCK_STREAM, 0), c;
+    if (argc < 2) { fputs("usage: flash-programmer SOCKET [IMAGE]\n", stderr); return 2; }
     memset(chip, 0xFF, SIZE);
     if (argc > 2) {
         FILE *img = fopen(argv[2], "rb");
@@ -55,7 +56,6 @@ int main(int argc, char **argv)
         fread(chip, 1, SIZE, img);
         fclose(img);
     }
-    if (argc < 2) { fputs("usage: flash-programmer SOCKET [IMAGE]\n", stderr); return 2; }
     strncpy(addr.sun_path, argv[1], sizeof addr.sun_path - 1);
     unlink(argv[1]);
     if (bind(srv, (struct sockaddr *)&addr, sizeof addr) || listen(srv, 1)) { perror(argv[1]); return 1; }
