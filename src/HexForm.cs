@@ -31,7 +31,7 @@ namespace SpiEepromFlasher
             SaveFileDialog OFD = new SaveFileDialog { AddExtension = true, DefaultExt = ".bin" };
             if (OFD.ShowDialog() == DialogResult.OK)
             {
-                FileStream fs = File.Create(OFD.FileName);
+                using (FileStream fs = File.Create(OFD.FileName))
                 for (long i = 0; i < flasher.Length; i += 4096)
                 {
                     var pack = new byte[4096];
@@ -54,7 +54,6 @@ namespace SpiEepromFlasher
                     // block a second click.
                     Application.DoEvents();
                 }
-                fs.Close();
                 MessageBox.Show("Готово!");
             }
             panel1.Enabled = true;
@@ -119,6 +118,8 @@ namespace SpiEepromFlasher
                             if (!flasher.s.ReadLine().StartsWith("OK"))
                             {
                                 MessageBox.Show($"Sect erase {i} error");
+                                panel1.Enabled = true;
+                                pb.Visible = false;
                                 return;
                             }
                         }
@@ -131,6 +132,8 @@ namespace SpiEepromFlasher
                     {
                         Console.WriteLine(res);
                         MessageBox.Show($"Write {i} error");
+                        panel1.Enabled = true;
+                        pb.Visible = false;
                         return;
                     }
                     Console.Write($"\rWrite sector {(i + cur) / 128}, sz={128}, {((double)i / sz1).ToString("p")}: {res}");

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -23,6 +24,26 @@ namespace SpiEepromFlasher.Tests
         {
             typeof(HexForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        // Clicks the handler on a shown form, answering its file dialog with file and each message with OK.
+        private static void ClickThroughDialogs(HexForm form, string handler, string file)
+        {
+            var answer = new System.Windows.Forms.Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    foreach (var name in dialog.Controls.OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
+                        name.Text = file;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+            };
+            answer.Start();
+            Click(form, handler);
+            answer.Stop();
+            Assert.True(Field<Panel>(form, "panel1").Enabled);
+            Assert.False(form.pb.Visible);
         }
 
         [Fact]
@@ -65,6 +86,44 @@ namespace SpiEepromFlasher.Tests
             Field<TextBox>(form, "tb_offset").Text = "8192";
             Click(form, "gotooffset_Click");
             Assert.Equal(8192, Field<HexBox>(form, "hex").SelectionStart);
+        }
+
+        [Fact]
+        public void DownloadSavesTheWholeFlash()
+        {
+            var form = new HexForm();
+            form.Show();
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".bin");
+            ClickThroughDialogs(form, "makefullflash_Click", file);
+            byte[] saved = File.ReadAllBytes(file);
+            Assert.Equal(Program.flasher.Length, saved.Length);
+            Assert.Equal(Chip.Image, saved.Take(Chip.Image.Length));
+            Assert.All(saved.Skip(Chip.Image.Length), b => Assert.Equal(0xFF, b));
+        }
+
+        [Fact]
+        public void InsertWritesTheFileAtASectorStart()
+        {
+            var form = new HexForm();
+            form.Show();
+            var hex = Field<HexBox>(form, "hex");
+            var flasher = Program.flasher;
+            string file = Path.GetTempFileName();
+            byte[] data = new byte[5000];
+            new Random(2).NextBytes(data);
+            File.WriteAllBytes(file, data);
+            hex.SelectionStart = 4096;
+            flasher.ReadByte(4096);
+            ClickThroughDialogs(form, "insert_file_Click", file);
+            data.CopyTo(Chip.Image, 4096);
+            for (int i = 4096 + data.Length; i < Chip.Image.Length; i++)
+                Chip.Image[i] = 0xFF;
+            Assert.Equal(Chip.Image, Enumerable.Range(0, Chip.Image.Length).Select(i => flasher.ReadByte(i)));
+
+            // The programmer refuses to erase past the chip's end; the controls come back.
+            File.WriteAllBytes(file, Enumerable.Repeat<byte>(0xFF, 5000).ToArray());
+            hex.SelectionStart = flasher.Length - 4096;
+            ClickThroughDialogs(form, "insert_file_Click", file);
         }
 
         [Fact]
