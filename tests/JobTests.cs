@@ -113,7 +113,6 @@ namespace SpiEepromFlasher.Tests
             new Random(2).NextBytes(data);
             File.WriteAllBytes(file, data);
             hex.SelectionStart = 4096;
-            flasher.ReadByte(4096);
             ClickThroughDialogs(form, "insert_file_Click", file);
             data.CopyTo(Chip.Image, 4096);
             for (int i = 4096 + data.Length; i < Chip.Image.Length; i++)
