@@ -7,18 +7,18 @@ namespace SpiEepromFlasher
 {
     public class FlasherBytesProvider : IByteProvider
     {
-        public SerialPort s;
+        public SerialPort port;
         public object portLock = new object();
         public long cacheAddr = -1;
         private readonly byte[] cache = new byte[4096];
         private readonly string jedecId;
 
-        public FlasherBytesProvider(string port)
+        public FlasherBytesProvider(string portName)
         {
-            s = new SerialPort(port, 115200, Parity.None, 8, StopBits.One);
-            s.Open();
-            s.Write("i|");
-            jedecId = s.ReadLine().Trim();
+            port = new SerialPort(portName, 115200, Parity.None, 8, StopBits.One);
+            port.Open();
+            port.Write("i|");
+            jedecId = port.ReadLine().Trim();
             // The last byte of the JEDEC ID is the capacity as a power of two: EF4014 gives 1048576.
             Length = 1L << Convert.ToByte(jedecId.Substring(4, 2), 16);
         }
@@ -27,7 +27,7 @@ namespace SpiEepromFlasher
 
         public string GetInfo()
         {
-            return $"Port: {s.PortName}\r\nJEDEC ID: {jedecId}\r\nSize: {Length} bytes";
+            return $"Port: {port.PortName}\r\nJEDEC ID: {jedecId}\r\nSize: {Length} bytes";
         }
 
         public byte ReadByte(long index)
@@ -37,11 +37,11 @@ namespace SpiEepromFlasher
             {
                 lock (portLock)
                 {
-                    s.Write($"r{sector}|");
-                    while (s.BytesToRead != 4096)
+                    port.Write($"r{sector}|");
+                    while (port.BytesToRead != 4096)
                         Thread.Sleep(10);
 
-                    s.Read(cache, 0, 4096);
+                    port.Read(cache, 0, 4096);
                     cacheAddr = sector;
                 }
             }

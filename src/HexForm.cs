@@ -37,13 +37,13 @@ namespace SpiEepromFlasher
                     var pack = new byte[4096];
                     int rr;
                     lock (flasher.portLock) {
-                        flasher.s.Write($"r{i}|");
+                        flasher.port.Write($"r{i}|");
                         // The sector is read only once all 4096 bytes are buffered. The lock keeps
                         // the hex view's own port reads from mixing into this reply.
-                        while (flasher.s.BytesToRead != 4096)
+                        while (flasher.port.BytesToRead != 4096)
                             Thread.Sleep(10);
 
-                        rr = flasher.s.Read(pack, 0, 4096);
+                        rr = flasher.port.Read(pack, 0, 4096);
                     }
 
                     Console.Write($"\rSector {i / 4096}, sz={rr}, {((double)i / flasher.Length).ToString("p")}");
@@ -113,9 +113,9 @@ namespace SpiEepromFlasher
                         // device sectors only because cur was checked to be 4096-aligned.
                         if (i % 4096 == 0)
                         {
-                            flasher.s.Write($"e{i + cur}|");
+                            flasher.port.Write($"e{i + cur}|");
                             Console.Write($"\rErase", i);
-                            if (!flasher.s.ReadLine().StartsWith("OK"))
+                            if (!flasher.port.ReadLine().StartsWith("OK"))
                             {
                                 MessageBox.Show($"Sect erase {i} error");
                                 panel1.Enabled = true;
@@ -124,9 +124,9 @@ namespace SpiEepromFlasher
                             }
                         }
 
-                        flasher.s.Write($"w{i + cur}|");
-                        flasher.s.Write(n, i, 128);
-                        res = flasher.s.ReadLine();
+                        flasher.port.Write($"w{i + cur}|");
+                        flasher.port.Write(n, i, 128);
+                        res = flasher.port.ReadLine();
                     }
                     if (!res.StartsWith("OK"))
                     {
@@ -168,10 +168,10 @@ namespace SpiEepromFlasher
         {
             //Очистка ресурсов при закрытии
             this.Hide();
-            if (flasher.s.IsOpen)
+            if (flasher.port.IsOpen)
             {
                 // Taking the lock means the port is not closed in the middle of a read or write.
-                lock (flasher.portLock) flasher.s.Close();
+                lock (flasher.portLock) flasher.port.Close();
             }
             CurProc.Exit();
         }
