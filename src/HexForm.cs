@@ -28,10 +28,10 @@ namespace SpiEepromFlasher
             panel1.Enabled = false;
             pb.Visible = true;
             pb.Value = 0;
-            SaveFileDialog OFD = new SaveFileDialog { AddExtension = true, DefaultExt = ".bin" };
-            if (OFD.ShowDialog() == DialogResult.OK)
+            SaveFileDialog SFD = new SaveFileDialog { AddExtension = true, DefaultExt = ".bin" };
+            if (SFD.ShowDialog() == DialogResult.OK)
             {
-                using (FileStream fs = File.Create(OFD.FileName))
+                using (FileStream fs = File.Create(SFD.FileName))
                 for (long i = 0; i < flasher.Length; i += 4096)
                 {
                     var pack = new byte[4096];
