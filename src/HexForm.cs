@@ -35,7 +35,7 @@ namespace SpiEepromFlasher
                 for (long i = 0; i < flasher.Length; i += 4096)
                 {
                     var pack = new byte[4096];
-                    int rr;
+                    int read;
                     lock (flasher.portLock) {
                         flasher.port.Write($"r{i}|");
                         // The sector is read only once all 4096 bytes are buffered. The lock keeps
@@ -43,11 +43,11 @@ namespace SpiEepromFlasher
                         while (flasher.port.BytesToRead != 4096)
                             Thread.Sleep(10);
 
-                        rr = flasher.port.Read(pack, 0, 4096);
+                        read = flasher.port.Read(pack, 0, 4096);
                     }
 
-                    Console.Write($"\rSector {i / 4096}, sz={rr}, {((double)i / flasher.Length).ToString("p")}");
-                    fs.Write(pack, 0, rr);
+                    Console.Write($"\rSector {i / 4096}, sz={read}, {((double)i / flasher.Length).ToString("p")}");
+                    fs.Write(pack, 0, read);
                     // For example, i = 524288 of 1048576 shows 50.
                     pb.Value = (int)Math.Floor((double)(i * 100) / flasher.Length);
                     // Pumps messages so the progress bar repaints, while panel1 stays disabled to
@@ -92,20 +92,20 @@ namespace SpiEepromFlasher
                     return;
                 }
 
-                byte[] n = File.ReadAllBytes(OFD.FileName);
-                int sz1 = n.Length;
+                byte[] data = File.ReadAllBytes(OFD.FileName);
+                int fileLength = data.Length;
 
                 // Padding to the next 4096-byte boundary lets the last 128-byte chunk read past
                 // the file end without overrunning the array. For example, 5000 bytes gives rem
                 // 3192 and a total of 8192. An exact multiple of 4096 still gains a whole sector
                 // of 0xFF, which the loop never sends.
-                int rem = 4096 - n.Length % 4096;
+                int rem = 4096 - data.Length % 4096;
 
                 var ff = Enumerable.Repeat<byte>(255, rem).ToArray();
 
-                n = n.Concat(ff).ToArray();
+                data = data.Concat(ff).ToArray();
 
-                for (int i = 0; i < sz1; i += 128)
+                for (int i = 0; i < fileLength; i += 128)
                 {
                     string res;
                     lock (flasher.portLock) {
@@ -125,7 +125,7 @@ namespace SpiEepromFlasher
                         }
 
                         flasher.port.Write($"w{i + cur}|");
-                        flasher.port.Write(n, i, 128);
+                        flasher.port.Write(data, i, 128);
                         res = flasher.port.ReadLine();
                     }
                     if (!res.StartsWith("OK"))
@@ -136,8 +136,8 @@ namespace SpiEepromFlasher
                         pb.Visible = false;
                         return;
                     }
-                    Console.Write($"\rWrite sector {(i + cur) / 128}, sz={128}, {((double)i / sz1).ToString("p")}: {res}");
-                    pb.Value = (int)Math.Floor((double)(i * 100) / sz1);
+                    Console.Write($"\rWrite sector {(i + cur) / 128}, sz={128}, {((double)i / fileLength).ToString("p")}: {res}");
+                    pb.Value = (int)Math.Floor((double)(i * 100) / fileLength);
                     Application.DoEvents();
                     // Dropping the cached sector makes the hex view re-read the bytes just
                     // written.
