@@ -18,8 +18,7 @@ namespace SpiEepromFlasher
             Config.AttachToControl(tb_offset, "offset", "0");
             tb_info.Text = flasher.GetInfo();
 
-            Cp1251ByteCharProvider bcp = new Cp1251ByteCharProvider();
-            hex.ByteCharConverter = bcp;
+            hex.ByteCharConverter = new Cp1251ByteCharProvider();
             hex.ByteProvider = flasher;
         }
 
@@ -114,7 +113,7 @@ namespace SpiEepromFlasher
                         if (i % 4096 == 0)
                         {
                             flasher.port.Write($"e{i + cur}|");
-                            Console.Write($"\rErase", i);
+                            Console.Write("\rErase");
                             if (!flasher.port.ReadLine().StartsWith("OK"))
                             {
                                 MessageBox.Show($"Sect erase {i} error");
@@ -136,7 +135,7 @@ namespace SpiEepromFlasher
                         pb.Visible = false;
                         return;
                     }
-                    Console.Write($"\rWrite sector {(i + cur) / 128}, sz={128}, {((double)i / fileLength).ToString("p")}: {res}");
+                    Console.Write($"\rWrite sector {(i + cur) / 128}, sz=128, {((double)i / fileLength).ToString("p")}: {res}");
                     pb.Value = (int)Math.Floor((double)(i * 100) / fileLength);
                     Application.DoEvents();
                     // Dropping the cached sector makes the hex view re-read the bytes just
