@@ -172,7 +172,7 @@ namespace SpiEepromFlasher
                 // Taking the lock means the port is not closed in the middle of a read or write.
                 lock (flasher.portLock) flasher.port.Close();
             }
-            CurProc.Exit();
+            Environment.Exit(0);
         }
     }
 }
